@@ -6,12 +6,16 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         EngineHost.RegisterScene(0, "Splash", Splash);
         EngineHost.RegisterScene(1, "MainMenu", MainMenu);
+        EngineHost.RegisterScene(2, "SelectionScene", Selection);
+        EngineHost.RegisterScene(3, "BarBQGameplay", BarBQ);
+        EngineHost.RegisterScene(4, "BurgerGameplay", Burger);
+        EngineHost.RegisterScene(5, "GameplayPasta", Pasta);
     }
 
     public static GameObject Make(string name, Transform parent = null, bool active = true)
@@ -52,7 +56,7 @@ public static class Scenes
         return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
     }
 
-    static void Common()
+    public static void Common()
     {
         Make<EventSystem>("EventSystem");
         Make<Camera>("Main Camera");
@@ -81,7 +85,7 @@ public static class Scenes
         Settings(menu.transform);
     }
 
-    static SettingButtonsScript Settings(Transform parent)
+    public static SettingButtonsScript Settings(Transform parent)
     {
         SettingButtonsScript settings = Make<SettingButtonsScript>("Settings", parent);
         settings.settingBtn = Make<Button>("settingBtn", settings.transform).gameObject;

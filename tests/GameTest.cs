@@ -12,6 +12,28 @@ public abstract class GameTest : IDisposable
         EngineHost.Reset();
         Scenes.Register();
         UnityEngine.Random.InitState(7);
+        GameManagerScript.currentLevel = GameManagerScript.categoryNum = 1;
+        GameManagerScript.UnlockLevelsArray = new int[90];
+        GameManagerScript.UnlockLevelsArray[0] = 1;
+        GameManagerScript.StarsArray = new int[90];
+        GameManagerScript.coinsInLevels = 0;
+        GameManagerScript.PauseGameplay = GameManagerScript.stopCustomerTime = false;
+        GameManagerScript.timerPopupBarRun = true;
+        SelectionScript.startFromGameplay = SelectionScript.burnProoferBool = SelectionScript.selectionStoreReward = false;
+        PELDERIXInAppPurchases.TestPaidAnswer = null;
+    }
+
+    // The splash as at a first start: seeds the defaults and leaves the sound controller and the
+    // ad service alive across scene loads.
+    protected static void Boot()
+    {
+        EngineHost.LoadScene(0);
+        EngineHost.Frame();
+    }
+
+    protected static T Find<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
     }
 
     public void Dispose() { EngineHost.Reset(); }
