@@ -392,12 +392,13 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        internal static T Clone<T>(T original) where T : Object
+        internal static T Clone<T>(T original, Vector3? position = null) where T : Object
         {
             GameObject source = (original as GameObject) ?? (original as Component).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceComparer.Instance);
             GameObject copy = CopyTree(source, map);
             copy.name = source.name + "(Clone)";
+            if (position.HasValue) copy.transform.position = position.Value;
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
             Wake(copy);

@@ -20,9 +20,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = EngineHost.Clone(original);
-            ((copy as GameObject) ?? (copy as Component).gameObject).transform.position = position;
-            return copy;
+            return EngineHost.Clone(original, position);
         }
 
         public static void Destroy(Object obj) { EngineHost.DestroyLater(obj, 0f); }
