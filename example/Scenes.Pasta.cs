@@ -61,6 +61,7 @@ public static partial class Scenes
             for (int i = 0; i < 3; i++)
             {
                 pans[i] = Make<SpriteRenderer>("Pan" + (i + 1), stove.transform);
+                pans[i].sprite = new Sprite { name = "Pan" };
                 pans[i].transform.localPosition = stove.points[i];
             }
             GameObject[] stoveLock = Children(stove.transform, "StoveLock", 2, false, 1);

@@ -96,6 +96,9 @@ public static partial class Scenes
         settings.homeBtn = Make("homeBtn", settings.transform, false);
         settings.musicBtn.transform.localPosition = settings.soundBtn.transform.localPosition = settings.homeBtn.transform.localPosition = new Vector3(-400, 220);
         settings.settingBtn.transform.localPosition = new Vector3(-400, 220);
-        return Fill(settings);
+        Fill(settings);
+        settings.imgMusicBtn.sprite = settings.musicOnSprite;
+        settings.imgSoundBtn.sprite = settings.SoundOnSprite;
+        return settings;
     }
 }

@@ -125,7 +125,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void LevelCornerObjectIsAnchoredAndReanchoredOnR()
+    public void LevelBottomAnchorLandsOnItsPointAndAgainOnR()
     {
         Boot();
         PlayerPrefs.SetInt("TutorialDone", 1);
