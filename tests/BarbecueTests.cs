@@ -8,16 +8,11 @@ public class BarbecueTests : GameTest
     // The barbecue kitchen after the tutorial, at the given level.
     static void Kitchen(int level, int seed = 7)
     {
-        Boot();
-        PlayerPrefs.SetInt("TutorialDone", 1);
-        GameManagerScript.currentLevel = level;
         Random.InitState(seed);
-        EngineHost.LoadScene(3);
-        EngineHost.Run(0.04f);
+        OpenKitchen(1, level);
+        EngineHost.Frame();
         steakStove = EngineHost.Find("SteakStove").GetComponent<MeatManager>();
     }
-
-    static void Tap(string name) { EngineHost.Tap(EngineHost.Find(name)); }
 
     [Fact]
     public void SteakWithCucumberServedToItsCustomerPaysCoinsWithTipAndFreesTheTray()

@@ -7,18 +7,10 @@ public class BurgerTests : GameTest
 {
     static GameManagerScript Open(int level, params (string key, int value)[] saved)
     {
-        Boot();
-        PlayerPrefs.SetInt("TutorialDone", 1);
         foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
-        GameManagerScript.currentLevel = level;
-        GameManagerScript.categoryNum = 2;
-        EngineHost.LoadScene(4);
-        EngineHost.Frame();
-        return Find<GameManagerScript>();
+        return OpenKitchen(2, level);
     }
 
-    static GameObject Go(string name) { return EngineHost.Find(name); }
-    static void Tap(string name) { EngineHost.Tap(Go(name)); }
     static int Clones(string manager)
     {
         Transform t = Go(manager).transform;

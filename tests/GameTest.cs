@@ -31,6 +31,21 @@ public abstract class GameTest : IDisposable
         EngineHost.Frame();
     }
 
+    // A kitchen (1 barbecue, 2 burger, 3 pasta) after the tutorial, at a level, its first frame run.
+    protected static GameManagerScript OpenKitchen(int category, int level)
+    {
+        Boot();
+        PlayerPrefs.SetInt("TutorialDone", 1);
+        GameManagerScript.currentLevel = level;
+        GameManagerScript.categoryNum = category;
+        EngineHost.LoadScene(2 + category);
+        EngineHost.Frame();
+        return Find<GameManagerScript>();
+    }
+
+    protected static GameObject Go(string name) { return EngineHost.Find(name); }
+    protected static void Tap(string name) { EngineHost.Tap(Go(name)); }
+
     protected static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType<T>();

@@ -12,13 +12,7 @@ public abstract class LevelTest : GameTest
 
     protected static void Open(int level, int category = 1)
     {
-        Boot();
-        PlayerPrefs.SetInt("TutorialDone", 1);
-        GameManagerScript.currentLevel = level;
-        GameManagerScript.categoryNum = category;
-        EngineHost.LoadScene(2 + category);
-        EngineHost.Frame();
-        gm = Find<GameManagerScript>();
+        gm = OpenKitchen(category, level);
         cm = gm._customersManager;
         ui = gm._UIControllerScript;
     }

@@ -7,16 +7,10 @@ public class PastaTests : GameTest
 {
     static GameManagerScript Kitchen(int level, int seed = 7)
     {
-        PlayerPrefs.SetInt("TutorialDone", 1);
-        GameManagerScript.currentLevel = level;
-        GameManagerScript.categoryNum = 3;
         UnityEngine.Random.InitState(seed);
-        EngineHost.LoadScene(5);
-        EngineHost.Frame();
-        return Find<GameManagerScript>();
+        return OpenKitchen(3, level);
     }
 
-    static GameObject Go(string name) { return EngineHost.Find(name); }
     static bool On(string name) { return Go(name).activeInHierarchy; }
     static PastaManagerScript Plates { get { return Go("WhitePastaPlates").GetComponent<PastaManagerScript>(); } }
     static SauceManagerScript Stove { get { return Go("WhiteSauceStove").GetComponent<SauceManagerScript>(); } }
