@@ -36,6 +36,23 @@ public class BarbecueTests : GameTest
         Assert.Null(EngineHost.Find("ReadySteak(Clone)"));
     }
 
+    [Fact]
+    public void UpgradedIngredientsRaiseADishsCoinsByTwoAStep()
+    {
+        PlayerPrefs.SetInt("Steak", 2);
+        PlayerPrefs.SetInt("Cucumber", 1);
+        Kitchen(7, 3);
+        Tap("SteakSelection");
+        EngineHost.Run(5.2f);
+        Tap("Steak(Clone)");
+        Tap("Cucumber");
+        EngineHost.Tap(EngineHost.Find("ReadySteak(Clone)"));
+        GameManagerScript gameManager = Find<GameManagerScript>();
+        Assert.Equal(14 + 2 * 2 + 2 * 1, gameManager.CoinsWithOutTip);
+        Assert.Equal(5, gameManager.CoinTips);
+        Assert.Equal("25", Find<UIControllerScript>().TopBarCoinsText.text);
+    }
+
     [Theory]
     [InlineData(0, 5f)]
     [InlineData(1, 3f)]
