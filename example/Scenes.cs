@@ -434,10 +434,23 @@ public static class Scenes
         soup.soupBowl = bowl.gameObject;
         Fill(soup);
 
-        // The upgrade sprites: steps 1 and 2 of each entry.
-        foreach (var field in typeof(BarBQItemsUnlock).GetFields())
-            if (field.FieldType == typeof(Sprite[]))
-                field.SetValue(unlock, new[] { new Sprite { name = field.Name + "1" }, new Sprite { name = field.Name + "2" } });
+        UpgradeArt(unlock);
+    }
+
+    // Blank placeholder art: count sprites named name0, name1, ...
+    static Sprite[] Art(string name, int count)
+    {
+        Sprite[] art = new Sprite[count];
+        for (int i = 0; i < count; i++) art[i] = new Sprite { name = name + i };
+        return art;
+    }
+
+    // An unlock script's upgrade art: each sprite array named after its field, one sprite a step
+    // (the burger pans one a stove level).
+    static void UpgradeArt(object unlock)
+    {
+        foreach (FieldInfo f in unlock.GetType().GetFields())
+            if (f.FieldType == typeof(Sprite[])) f.SetValue(unlock, Art(f.Name, f.Name.EndsWith("Pan") ? 3 : 2));
     }
 
     static void Set(object target, string field, object value)
@@ -467,12 +480,6 @@ public static class Scenes
         CustomersManager customers = gm._customersManager;
         Transform kitchen = Make("BurgerKitchen").transform;
         BurgerGPItemsUnlock unlock = Make<BurgerGPItemsUnlock>("BurgerGPItemsUnlock", kitchen);
-        Sprite[] Art(string name, int count)
-        {
-            Sprite[] art = new Sprite[count];
-            for (int i = 0; i < count; i++) art[i] = new Sprite { name = name + i };
-            return art;
-        }
         SpriteRenderer Sr(string name, Transform parent, bool active = true) { return Make<SpriteRenderer>(name, parent, active); }
         T At<T>(T c, float x, float y) where T : Component { c.transform.localPosition = new Vector3(x, y); return c; }
         GameObject Spot(string name, Transform parent, float x, float y) { return At(Make(name, parent, false).transform, x, y).gameObject; }
@@ -647,9 +654,8 @@ public static class Scenes
         fries.FriesReady2 = portions[1].gameObject;
         fries.FriesReady3 = portions[2].gameObject;
 
-        // Unlocks and upgrade art: each art array named after its field (the pans by stove level).
-        foreach (FieldInfo f in typeof(BurgerGPItemsUnlock).GetFields())
-            if (f.FieldType == typeof(Sprite[])) f.SetValue(unlock, Art(f.Name, f.Name.EndsWith("Pan") ? 3 : 2));
+        // Unlocks and upgrade art.
+        UpgradeArt(unlock);
         unlock.TomatoImage = tomato.GetComponent<SpriteRenderer>();
         unlock.CheeseImage = cheese.GetComponent<SpriteRenderer>();
         unlock.KetchUpImage = ketchup.GetComponent<SpriteRenderer>();
@@ -814,7 +820,7 @@ public static class Scenes
             glass._tutorialScript = gm._tutorialScript;
             glass.JuiceRecipeNum = 2;
             glass.colaGlassPositions = new[] { new Vector3(0.25f - 0.5f * i, 0), new Vector3(0.5f - 0.5f * i, 0) };
-            glass.ColaFull = Sprites("ColaFull", 3);
+            glass.ColaFull = Art("ColaFull", 3);
             glass.timerParent = Make("timerParent", glass.transform, false);
             glass.fill_Image = Make<Image>("fill", glass.timerParent.transform);
             glass.juiceAnim = Make<SpriteRenderer>("juiceAnim", glass.transform, false).gameObject;
@@ -853,16 +859,7 @@ public static class Scenes
         unlock.GarlicBread3 = breads[2].GetComponent<SpriteRenderer>();
         unlock.GarlicBreadMachine = oven.gameObject.AddComponent<SpriteRenderer>();
 
-        unlock.TomatoSprite = Sprites("TomatoSprite", 2);
-        unlock.CheeseSprite = Sprites("CheeseSprite", 2);
-        unlock.OlivesSprite = Sprites("OlivesSprite", 2);
-        unlock.WhiteSauceSprite = Sprites("WhiteSauceSprite", 2);
-        unlock.RedSauceSprite = Sprites("RedSauceSprite", 2);
-        unlock.WhitePastaSprites = Sprites("WhitePastaSprites", 2);
-        unlock.RedPastaSprites = Sprites("RedPastaSprites", 2);
-        unlock.ColaMachineSprites = Sprites("ColaMachineSprites", 2);
-        unlock.GarlicSprites = Sprites("GarlicSprites", 2);
-        unlock.GarlicMachineSprites = Sprites("GarlicMachineSprites", 2);
+        UpgradeArt(unlock);
         Fill(unlock);
 
         Vector3[] Slots() { return new[] { new Vector3(-1, 0), new Vector3(0, 0), new Vector3(1, 0) }; }
@@ -874,12 +871,6 @@ public static class Scenes
                 list[i] = Make(name + (i + 1), parent, active);
                 list[i].transform.localPosition = new Vector3(first + i - 1, 0);
             }
-            return list;
-        }
-        Sprite[] Sprites(string name, int count)
-        {
-            Sprite[] list = new Sprite[count];
-            for (int i = 0; i < count; i++) list[i] = new Sprite { name = name + i };
             return list;
         }
     }
