@@ -223,7 +223,7 @@ public class CustomerControll : MonoBehaviour
                     // Patience starts draining only after the 0.3 s popup scale-in.
                     yield return new WaitForSeconds(0.3f);
 
-                    StartCoroutine(PatienceBar());
+                    StartCoroutine("PatienceBar");
                     yield break;
                 }
             }
@@ -232,6 +232,7 @@ public class CustomerControll : MonoBehaviour
     }
 
     public void ServeDone() {
+        StopCoroutine("PatienceBar");
         _customerManager.customerHandleCount();
 
         // With no likes target every served customer looks happy. Otherwise a like needs at least

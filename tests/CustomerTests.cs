@@ -59,6 +59,23 @@ public class CustomerTests : LevelTest
         Assert.True(c == null);
     }
 
+    // Level 7 counts lost customers: one served with a second of patience left is not lost
+    // while it walks out.
+    [Fact]
+    public void ServedCustomerIsNotLostWhenItsPatienceEndsOnTheWayOut()
+    {
+        Open(7);
+        EngineHost.Frame();
+        CustomerControll c = cm.CurrentlyAvailableCustomers[0];
+        RunUntil(() => c.isOnSeat);
+        EngineHost.Run(0.4f);
+        c.currentCustomerPatience = 1;
+        cm.OrderMatching(c.ordersList[0], new GameObject("dish"));
+        RunUntil(() => c == null);
+        Assert.Equal(0, gm.LoseCustomersCount);
+        Assert.False(gm.failHint.activeSelf || ui.levelFailedPopup.activeSelf);
+    }
+
     // Burger orders follow the level's table; pasta orders the saved PastaRecipeLimit.
     [Theory]
     [InlineData(2, 31, 1, 2)]
