@@ -359,13 +359,13 @@ public class SelectionScript : MonoBehaviour
     }
     /// <summary>
     /// Turning the boost on takes one charge from the saved count and turning it off puts it back,
-    /// so toggling never loses a charge; with zero charges the store opens on the boost tab
-    /// instead.
+    /// so toggling never loses a charge; with zero charges and the boost off the store opens on the
+    /// boost tab instead.
     /// </summary>
     public void burnProoferClick()
     {
         Debug.Log("Burn proof count == " + PlayerPrefs.GetInt("AddBurnProofBoost"));
-		if (PlayerPrefs.GetInt("AddBurnProofBoost") == 0)
+		if (PlayerPrefs.GetInt("AddBurnProofBoost") == 0 && !burnProoferBool)
 		{
             InAppPopup();
 			_inappPurcahseScript.boostBtn();
@@ -414,8 +414,7 @@ public class SelectionScript : MonoBehaviour
             burnProofer.SetActive(true);
             if (PlayerPrefs.GetInt("AddBurnProofBoost") == 0)
             {
-                // Child 2 is shown only when no charges are left; offTargetText never hides it
-                // again.
+                // Child 2 is shown only when no charges are left; offTargetText hides it again.
                 burnProofer.transform.GetChild(2).gameObject.SetActive(true);
             }
             else
@@ -507,8 +506,12 @@ public class SelectionScript : MonoBehaviour
         InstaCook.SetActive(false);
         burnProofer.transform.GetChild(0).gameObject.SetActive(true);
         burnProofer.transform.GetChild(1).gameObject.SetActive(false);
-        // Closing the goal popup cancels a toggled boost without returning its charge to the saved
-        // count.
+        burnProofer.transform.GetChild(2).gameObject.SetActive(false);
+        // Closing the goal popup cancels a toggled boost and returns its charge to the saved count.
+        if (burnProoferBool)
+        {
+            PlayerPrefs.SetInt("AddBurnProofBoost", PlayerPrefs.GetInt("AddBurnProofBoost") + 1);
+        }
         burnProoferBool = false;
     }
 

@@ -94,6 +94,26 @@ public class SelectionTests : SelectionTest
         Assert.False(On(store.CoinsInApp) || On(store.SpoonInApp));
     }
 
+    // The last charge toggles off again, and the upgrade store's way out of the popup gives a
+    // toggled charge back.
+    [Fact]
+    public void LastChargeTogglesOffAndLeavingThePopupGivesItBack()
+    {
+        PlayerPrefs.SetInt("BurnProofUnlock", 1);
+        SelectionScript sel = Open();
+        PlayerPrefs.SetInt("AddBurnProofBoost", 1);
+        sel.levelStart(40);
+        sel.burnProoferClick();
+        sel.burnProoferClick();
+        Assert.False(SelectionScript.burnProoferBool || On(sel.InappPanel));
+        Assert.Equal(1, PlayerPrefs.GetInt("AddBurnProofBoost"));
+        sel.burnProoferClick();
+        sel.upgradeButton();
+        EngineHost.Run(0.5f);
+        Assert.False(SelectionScript.burnProoferBool);
+        Assert.Equal(1, PlayerPrefs.GetInt("AddBurnProofBoost"));
+    }
+
     [Theory]
     [InlineData(1, 3)]
     [InlineData(2, 4)]
