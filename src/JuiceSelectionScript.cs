@@ -60,6 +60,8 @@ public class JuiceSelectionScript : MonoBehaviour {
 					juiceReadyForServe = false;
 					GetComponent <SpriteRenderer> ().sprite = EmptyGlass;
 					timerParent.SetActive (true);
+					StopCoroutine ("JuiceTimer");
+					iTween.Stop (gameObject);
 					StartCoroutine ("JuiceTimer");
 				}
 			}
@@ -69,6 +71,8 @@ public class JuiceSelectionScript : MonoBehaviour {
 				juiceReadyForServe = false;
 				GetComponent <SpriteRenderer> ().sprite = EmptyGlass;
 				timerParent.SetActive (true);
+				StopCoroutine ("JuiceTimer");
+				iTween.Stop (gameObject);
 				StartCoroutine ("JuiceTimer");
 			}
 		}

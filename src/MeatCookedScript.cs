@@ -203,6 +203,11 @@ public class MeatCookedScript : MonoBehaviour {
 		burningParticles.SetActive (true);
 		isBurn = true;
 		GetComponent <SpriteRenderer> ().sprite = Burned;
+		// As with patties, sausages and sauce, a burnt piece fails a level whose DontBurnFood
+		// entry is not -1.
+		if (GameManagerScript.DontBurnFood [GameManagerScript.currentLevel - 1] != -1) {
+			_gameManager.BurnFoodLevelFailed (transform.position);
+		}
 
 		if (PlayerPrefs.GetInt ("TutorialDone") == 0) {
 			if (_tutorialScript.tutorialCount == 9) {
@@ -250,7 +255,7 @@ public class MeatCookedScript : MonoBehaviour {
 					} 
 					// BURNING STAGE
 					else {
-						isClicked = true;
+						isClicked = isBurn;
 						// isCheck blocks repeated taps until the bubble animation finishes and
 						// sets it back to true.
 						isCheck = false;

@@ -71,7 +71,7 @@ public class MeatReadyScript : MonoBehaviour {
 
 	#region UserInput
 	void OnMouseDown () {
-		if (!_gameManager.IsPointerOverUIObject ()) {
+		if (!_gameManager.IsPointerOverUIObject () && !isMatch) {
 			if (PlayerPrefs.GetInt ("TutorialDone") == 0) {
 				// The tutorial only allows serving at step 5.
 				if (_tutorialScript.tutorialCount == 5) {

@@ -172,7 +172,7 @@ public class PattyCookedScript : MonoBehaviour {
 
 	/// <summary>
 	/// isCheck blocks new taps until the bounce finishes; a cooked, unburnt piece moves to a bun,
-	/// anything else arms the double tap.
+	/// anything else bounces, and a burnt piece arms the double tap.
 	/// </summary>
 	void OnMouseDown(){
 		if (!_gameManager.IsPointerOverUIObject()) {
@@ -180,7 +180,7 @@ public class PattyCookedScript : MonoBehaviour {
 				if (isCooked && !isBurn) {
 					_pattyManager.readyBunCheck (this.gameObject);
 				} else {
-					isClicked = true;
+					isClicked = isBurn;
 					isCheck = false;
 					StartCoroutine (bubbleAnim (this.gameObject));
 				}

@@ -94,7 +94,7 @@ public class ReadyBunScript : MonoBehaviour {
 
 	void OnMouseDown(){
 
-		if (!_gameManager.IsPointerOverUIObject()) {
+		if (!_gameManager.IsPointerOverUIObject() && !isMatch) {
 
 			/// it checks order matching and remove from the readybunmanager list
 			if (_customerManager.OrderMatching (recipID, this.gameObject) && !isMatch) {

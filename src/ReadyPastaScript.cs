@@ -69,10 +69,10 @@ public class ReadyPastaScript : MonoBehaviour
 
     void OnMouseDown()
     {
-        if (!_gameManager.IsPointerOverUIObject())
+        // isMatch ignores further taps during the 0.4 s before Destroy runs, so the pasta serves
+        // only one order and frees its slot once.
+        if (!_gameManager.IsPointerOverUIObject() && !isMatch)
         {
-            // OrderMatching runs first, and isMatch stops a second serve during the 0.4 s before
-            // Destroy runs.
             if (_customerManager.OrderMatching(recipID,gameObject) && !isMatch)
             {
                 isMatch = true;

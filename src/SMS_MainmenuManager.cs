@@ -19,7 +19,7 @@ public class SMS_MainmenuManager : MonoBehaviour, IGSSInAppPurchases
 		FlurryAnalyticsCheck.StartFlurry (Application.loadedLevelName);
 		FlurryAnalyticsCheck.StartFlurry ("GameplayTime");
 		_soundController = FindObjectOfType<SoundController> ();
-		StartCoroutine (PopAnimE ());
+		StartCoroutine ("PopAnimE");
 		if (PlayerPrefs.GetInt (AdsController.NO_ADS) == 1) {
 			removeAdGO.SetActive (false);
 		}
@@ -71,7 +71,7 @@ public class SMS_MainmenuManager : MonoBehaviour, IGSSInAppPurchases
 		Exit.stopAtLoading = true;
 		btnGO = playBtnGO;
 		isAnim = false;
-		StopCoroutine (PopAnimE ());
+		StopCoroutine ("PopAnimE");
 		playBtnGO.transform.localScale = Vector3.one;
 		
 		StartCoroutine (ButtonClickAnimE ());

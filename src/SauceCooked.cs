@@ -119,9 +119,9 @@ public class SauceCooked : MonoBehaviour {
         isCooked = true;
         GetComponent<SpriteRenderer> ().sprite = Cooked;
         iTween.ScaleTo (FillingParent.gameObject, iTween.Hash ("time", 0.2f, "scale", Vector3.zero, "easeType", iTween.EaseType.easeInBounce, "ignoretimescale", true));
-        // When the DontBurnFood entry for this level is not -1, the burn proofer stops burning and
-        // hides child 0. When the entry is -1, the sauce always burns.
-        if (GameManagerScript.DontBurnFood[GameManagerScript.currentLevel - 1] != -1) {
+        // The burn proofer stops burning and hides child 0 on any level; without it the sauce
+        // burns.
+        if (GameManagerScript.DontBurnFood[GameManagerScript.currentLevel - 1] != -1 || SelectionScript.burnProoferBool) {
             if (!SelectionScript.burnProoferBool) {
                 burningCoroutine = BurningTimer ();
                 StartCoroutine (burningCoroutine);
@@ -179,12 +179,12 @@ public class SauceCooked : MonoBehaviour {
 
     void OnMouseDown () {
         // isCheck blocks new taps until the bounce ends. Cooked sauce that has not burned goes to
-        // the pasta check, and any other tap arms the bin double tap.
+        // the pasta check, and a tap on burned sauce arms the bin double tap.
         if (!_gameManager.IsPointerOverUIObject () && isCheck) {
             if (isCooked && !isBurn) {
                 _sauceManager.readyPastaCheck (gameObject, recipe_num);
             } else {
-                isClicked = true;
+                isClicked = isBurn;
                 isCheck = false;
                 StartCoroutine (bubbleAnim (this.gameObject));
             }

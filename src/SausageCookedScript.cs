@@ -150,7 +150,7 @@ public class SausageCookedScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Cooked sausages go to a bun; burnt or uncooked ones arm the double tap after a bounce.
+	/// Cooked sausages go to a bun; burnt or uncooked ones bounce, and burnt ones arm the double tap.
 	/// </summary>
 	void OnMouseDown(){
 		if (!_gameManager.IsPointerOverUIObject()) {
@@ -158,7 +158,7 @@ public class SausageCookedScript : MonoBehaviour {
 				if (isCooked && !isBurn) {
 					_sausageManager.readyBunCheck (this.gameObject);
 				} else {
-					isClicked = true;
+					isClicked = isBurn;
 					isCheck = false;
 					StartCoroutine (bubbleAnim (this.gameObject));
 				}

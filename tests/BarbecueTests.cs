@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +54,26 @@ public class BarbecueTests : GameTest
         Assert.Equal("25", Find<UIControllerScript>().TopBarCoinsText.text);
     }
 
+    // Taps on a served dish before it is gone serve no second order and bin nothing.
+    [Fact]
+    public void ServedDishTakesNoMoreTapsBeforeItIsGone()
+    {
+        Kitchen(7, 3);
+        CustomerControll customer = Find<CustomersManager>().CurrentlyAvailableCustomers[0];
+        customer.ordersList = new List<int> { 5, 5 };
+        customer.orderIndex = new List<int> { 0, 1 };
+        Tap("SteakSelection");
+        EngineHost.Run(5.2f);
+        Tap("Steak(Clone)");
+        Tap("Cucumber");
+        GameObject dish = EngineHost.Find("ReadySteak(Clone)");
+        for (int i = 0; i < 3; i++) EngineHost.Tap(dish);
+        Assert.Equal(1, Find<GameManagerScript>().serveDishesInLevels);
+        Assert.Single(customer.ordersList);
+        Assert.Equal(0, steakStove.readyMeatCount);
+        Assert.False(Find<GameManagerScript>().dustBin.activeSelf);
+    }
+
     [Theory]
     [InlineData(0, 5f)]
     [InlineData(1, 3f)]
@@ -104,6 +125,19 @@ public class BarbecueTests : GameTest
         Assert.Equal(0, steakStove.meatCount);
         Assert.False(steakStove.meatSlotBool[0]);
         Assert.True(Find<GameManagerScript>().dustBin.activeSelf);
+    }
+
+    // Level 9 forbids burnt food: a burnt steak fails it.
+    [Fact]
+    public void BurntMeatFailsANoBurnLevel()
+    {
+        Kitchen(9);
+        Tap("SteakSelection");
+        EngineHost.Run(5.2f + 40.5f);
+        Assert.True(EngineHost.Find("Steak(Clone)").GetComponent<MeatCookedScript>().isBurn);
+        Assert.True(Find<GameManagerScript>().failHint.activeSelf);
+        EngineHost.Run(1f);
+        Assert.True(Find<UIControllerScript>().levelFailedPopup.activeSelf);
     }
 
     [Fact]
@@ -159,6 +193,25 @@ public class BarbecueTests : GameTest
         Assert.False(glass.juiceReadyForServe);
         Assert.Same(glass.EmptyGlass, glass.GetComponent<SpriteRenderer>().sprite);
         Assert.True(glass.timerParent.activeSelf);
+        EngineHost.Run(6.4f);
+        Assert.True(glass.juiceReadyForServe);
+    }
+
+    // Served one frame after it fills, before its move, or while it moves to the serving spot.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(10)]
+    public void JuiceServedJustAfterItFillsStaysBackAndRefills(int frames)
+    {
+        PlayerPrefs.SetInt("JuiceMachine", 1);
+        Kitchen(1);
+        JuiceSelectionScript glass = Find<GameManagerScript>().Juice1.GetComponent<JuiceSelectionScript>();
+        while (!glass.juiceReadyForServe) EngineHost.Frame();
+        for (int i = 1; i < frames; i++) EngineHost.Frame();
+        EngineHost.Tap(glass.gameObject);
+        Assert.Equal(7, GameManagerScript.coinsInLevels);
+        EngineHost.Run(0.5f);
+        Assert.Equal(glass.InitialPosition, glass.transform.localPosition);
         EngineHost.Run(6.4f);
         Assert.True(glass.juiceReadyForServe);
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,6 +61,26 @@ public class BurgerTests : GameTest
         Assert.Equal(1, gm.customerHandle);
         Assert.False(Go("FriesReady1").activeSelf);
         Assert.Equal(0, fries.friesCount);
+    }
+
+    // Taps on a served bun before it is gone serve no second order and bin nothing.
+    [Fact]
+    public void ServedBunTakesNoMoreTapsBeforeItIsGone()
+    {
+        UnityEngine.Random.InitState(6);
+        GameManagerScript gm = Open(44);
+        CustomerControll customer = Seated();
+        customer.ordersList = new List<int> { 1, 1 };
+        Tap("BurgerBunStation");
+        Tap("PattyStation");
+        EngineHost.Run(5.3f);
+        EngineHost.Tap(Go("Patty(Clone)"));
+        ReadyBunScript bun = Find<ReadyBunScript>();
+        for (int i = 0; i < 3; i++) EngineHost.Tap(bun.gameObject);
+        Assert.Equal(1, gm.serveDishesInLevels);
+        Assert.Single(customer.ordersList);
+        Assert.Equal(0, Find<BunManagerScript>().bunCount);
+        Assert.False(gm.dustBin.activeSelf);
     }
 
     [Fact]

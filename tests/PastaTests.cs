@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,6 +61,23 @@ public class PastaTests : GameTest
         Assert.False(oven.ShakeTimerStart);
     }
 
+    // Taps on a served pasta before it is gone serve no second order and bin nothing.
+    [Fact]
+    public void ServedPastaTakesNoMoreTapsBeforeItIsGone()
+    {
+        Boot();
+        GameManagerScript gm = Kitchen(70, 3);
+        ReadyPastaScript pasta = SaucedPasta();
+        CustomerControll customer = gm._customersManager.CurrentlyAvailableCustomers[0];
+        customer.ordersList = new List<int> { 1, 1 };
+        customer.orderIndex = new List<int> { 0, 1 };
+        for (int i = 0; i < 3; i++) EngineHost.Tap(pasta.gameObject);
+        Assert.Equal(1, gm.serveDishesInLevels);
+        Assert.Single(customer.ordersList);
+        Assert.Equal(0, Plates.pastaCount);
+        Assert.False(gm.dustBin.activeSelf);
+    }
+
     // Plates, stoves, cola glasses and garlic bread follow the saved upgrade step.
     [Theory]
     [InlineData(0)]
@@ -118,15 +136,16 @@ public class PastaTests : GameTest
     }
 
     // Level 69 forbids burnt food: a burnt sauce fails it and is binned by a double tap; the
-    // burn proofer keeps the sauce from burning.
+    // burn proofer keeps the sauce from burning there and on other levels.
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void SauceBurnsOnNoBurnLevelUnlessBurnProofed(bool proofer)
+    [InlineData(69, false)]
+    [InlineData(69, true)]
+    [InlineData(70, true)]
+    public void SauceBurnsOnNoBurnLevelUnlessBurnProofed(int level, bool proofer)
     {
         Boot();
         SelectionScript.burnProoferBool = proofer;
-        GameManagerScript gm = Kitchen(69);
+        GameManagerScript gm = Kitchen(level);
         Assert.Equal(proofer, Find<PastaGPItemsUnlock>().WhiteSaucePans[0].sprite.name == "burnProofWhiteSaucePansSprites");
         EngineHost.Tap(Go("WhiteSauceItem"));
         SauceCooked sauce = Sauces[0];
