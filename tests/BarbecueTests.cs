@@ -15,18 +15,24 @@ public class BarbecueTests : GameTest
         steakStove = EngineHost.Find("SteakStove").GetComponent<MeatManager>();
     }
 
+    // A cooked steak taken to the tray and topped with cucumber (recipe 5).
+    static GameObject SteakWithCucumber()
+    {
+        Tap("SteakSelection");
+        EngineHost.Run(5.2f);
+        Tap("Steak(Clone)");
+        Tap("Cucumber");
+        return EngineHost.Find("ReadySteak(Clone)");
+    }
+
     [Fact]
     public void SteakWithCucumberServedToItsCustomerPaysCoinsWithTipAndFreesTheTray()
     {
         Kitchen(7, 3);
         CustomerControll customer = Find<CustomersManager>().CurrentlyAvailableCustomers[0];
         Assert.Equal(new[] { 5 }, customer.ordersList);
-        Tap("SteakSelection");
-        EngineHost.Run(5.2f);
-        Tap("Steak(Clone)");
+        MeatReadyScript dish = SteakWithCucumber().GetComponent<MeatReadyScript>();
         Assert.Equal(1, steakStove.readyMeatCount);
-        Tap("Cucumber");
-        MeatReadyScript dish = EngineHost.Find("ReadySteak(Clone)").GetComponent<MeatReadyScript>();
         Assert.Equal(5, dish.recipe_item);
         EngineHost.Tap(dish.gameObject);
         Assert.Equal("17", Find<UIControllerScript>().TopBarCoinsText.text);
@@ -43,11 +49,7 @@ public class BarbecueTests : GameTest
         PlayerPrefs.SetInt("Steak", 2);
         PlayerPrefs.SetInt("Cucumber", 1);
         Kitchen(7, 3);
-        Tap("SteakSelection");
-        EngineHost.Run(5.2f);
-        Tap("Steak(Clone)");
-        Tap("Cucumber");
-        EngineHost.Tap(EngineHost.Find("ReadySteak(Clone)"));
+        EngineHost.Tap(SteakWithCucumber());
         GameManagerScript gameManager = Find<GameManagerScript>();
         Assert.Equal(14 + 2 * 2 + 2 * 1, gameManager.CoinsWithOutTip);
         Assert.Equal(5, gameManager.CoinTips);
@@ -62,11 +64,7 @@ public class BarbecueTests : GameTest
         CustomerControll customer = Find<CustomersManager>().CurrentlyAvailableCustomers[0];
         customer.ordersList = new List<int> { 5, 5 };
         customer.orderIndex = new List<int> { 0, 1 };
-        Tap("SteakSelection");
-        EngineHost.Run(5.2f);
-        Tap("Steak(Clone)");
-        Tap("Cucumber");
-        GameObject dish = EngineHost.Find("ReadySteak(Clone)");
+        GameObject dish = SteakWithCucumber();
         for (int i = 0; i < 3; i++) EngineHost.Tap(dish);
         Assert.Equal(1, Find<GameManagerScript>().serveDishesInLevels);
         Assert.Single(customer.ordersList);

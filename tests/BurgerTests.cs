@@ -25,6 +25,16 @@ public class BurgerTests : GameTest
         return customers.CurrentlyAvailableCustomers[0];
     }
 
+    // A burger bun with a cooked patty on it (recipe 1).
+    static ReadyBunScript PattyBun()
+    {
+        Tap("BurgerBunStation");
+        Tap("PattyStation");
+        EngineHost.Run(5.3f);
+        EngineHost.Tap(Go("Patty(Clone)"));
+        return Find<ReadyBunScript>();
+    }
+
     [Fact]
     public void BurgerWithTomatoAndCheeseThenFriesServed()
     {
@@ -33,11 +43,7 @@ public class BurgerTests : GameTest
         CustomerControll customer = Seated();
         Assert.Equal(new[] { 8, 7 }, customer.ordersList);
 
-        Tap("BurgerBunStation");
-        Tap("PattyStation");
-        EngineHost.Run(5.3f);
-        EngineHost.Tap(Go("Patty(Clone)"));
-        ReadyBunScript bun = Find<ReadyBunScript>();
+        ReadyBunScript bun = PattyBun();
         Assert.Equal(1, bun.recipID);
         Tap("TomatoTopping");
         Tap("CheeseTopping");
@@ -71,11 +77,7 @@ public class BurgerTests : GameTest
         GameManagerScript gm = Open(44);
         CustomerControll customer = Seated();
         customer.ordersList = new List<int> { 1, 1 };
-        Tap("BurgerBunStation");
-        Tap("PattyStation");
-        EngineHost.Run(5.3f);
-        EngineHost.Tap(Go("Patty(Clone)"));
-        ReadyBunScript bun = Find<ReadyBunScript>();
+        ReadyBunScript bun = PattyBun();
         for (int i = 0; i < 3; i++) EngineHost.Tap(bun.gameObject);
         Assert.Equal(1, gm.serveDishesInLevels);
         Assert.Single(customer.ordersList);
