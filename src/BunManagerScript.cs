@@ -25,7 +25,7 @@ public class BunManagerScript : MonoBehaviour
     /// </summary>
     public void bunInstantiate()
     {
-        GameObject obj = (GameObject)Instantiate(BunPrefs);
+        GameObject obj = Instantiate(BunPrefs);
         obj.transform.SetParent(transform, false);
         ReadyBunScript pattyBunScript = obj.GetComponent<ReadyBunScript>();
         // The bun gets a back reference before it is listed, so it can reach this manager once it

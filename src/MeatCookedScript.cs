@@ -153,12 +153,12 @@ public class MeatCookedScript : MonoBehaviour {
 				// Progress is scaled by 1/totalCookingTime so the bar reaches 1 after that many
 				// seconds of unpaused time.
 				t += Time.deltaTime * (1f / totalCookingTime);
-				(fill_Image as Image).fillAmount = t;
+				fill_Image.fillAmount = t;
 			}
 			yield return 0;
 		}
-		(fill_Image as Image).fillAmount = 0f;
-		(fill_Image as Image).sprite = BurningBarSpr;
+		fill_Image.fillAmount = 0f;
+		fill_Image.sprite = BurningBarSpr;
 		// cookingCoroutine is this coroutine itself, and its loop has already ended.
 		StopCoroutine (cookingCoroutine);
 		cookingParticles.SetActive (false);
@@ -196,7 +196,7 @@ public class MeatCookedScript : MonoBehaviour {
 			yield return new WaitForSeconds (fillAmountRateBurning);
 			if (GameManagerScript.timerPopupBarRun) {
 				value += increaseRateBurning;
-				(fill_Image as Image).fillAmount = value;
+				fill_Image.fillAmount = value;
 			}
 		}
 		StopCoroutine (burningCoroutine);

@@ -25,7 +25,7 @@ public class PattyManagerScript : MonoBehaviour {
 
 		// If all three slots are taken, the new piece stays at the prefab position without a slot
 		// and the count does not rise.
-		GameObject items = Instantiate (pattyPref) as GameObject;
+		GameObject items = Instantiate (pattyPref);
 		items.transform.SetParent (transform, false);
 
 		PattyCookedScript _cookingItems = items.GetComponent<PattyCookedScript> ();

@@ -21,7 +21,7 @@ public class SauceManagerScript : MonoBehaviour
 
     public void sauceInstantiate()
     {
-        GameObject objTopping = Instantiate(saucePrefab) as GameObject;
+        GameObject objTopping = Instantiate(saucePrefab);
         objTopping.transform.SetParent(transform, false);
         SauceCooked toppingCooked = objTopping.GetComponent<SauceCooked>();
         // Takes the lowest free slot, so a sauce freed from slot 1 is refilled before slot 2. With

@@ -23,7 +23,7 @@ public class SausageManagerScript : MonoBehaviour {
 	public void sausgeInstantiate(){
 
 
-		GameObject items = Instantiate (sausagePref) as GameObject;
+		GameObject items = Instantiate (sausagePref);
 		items.transform.SetParent (transform, false);
 
 		SausageCookedScript _cookingItems = items.GetComponent<SausageCookedScript> ();
