@@ -27,11 +27,11 @@ public class BunManagerScript : MonoBehaviour
     {
         GameObject obj = Instantiate(BunPrefs);
         obj.transform.SetParent(transform, false);
-        ReadyBunScript pattyBunScript = obj.GetComponent<ReadyBunScript>();
+        ReadyBunScript readyBun = obj.GetComponent<ReadyBunScript>();
         // The bun gets a back reference before it is listed, so it can reach this manager once it
         // is in the list.
-        pattyBunScript.SetItems(this);
-        AllReadyBunItems.Add(pattyBunScript);
+        readyBun.SetItems(this);
+        AllReadyBunItems.Add(readyBun);
         // If all three slots are taken, the bun is still created and listed but keeps the prefab
         // position, gets no Index_Num, and bunCount does not grow.
         for (int i = 0; i < 3; i++)
@@ -40,7 +40,7 @@ public class BunManagerScript : MonoBehaviour
             {
                 BunSlotBool[i] = true;
                 obj.transform.localPosition = points[i];
-                pattyBunScript.Index_Num = i;
+                readyBun.Index_Num = i;
                 obj.transform.localScale = Vector3.one * (1.0f - 0.1f * bunCount);
                 StartCoroutine(bubbleAnim(obj.gameObject));
                 bunCount++;
@@ -62,41 +62,41 @@ public class BunManagerScript : MonoBehaviour
         {
             for (int i = 0; i < AllReadyBunItems.Count; i++)
             {
-                ReadyBunScript _readyPtBunScript = AllReadyBunItems[i];
-                if (_readyPtBunScript.isPattyExist == true)
+                ReadyBunScript readyBun = AllReadyBunItems[i];
+                if (readyBun.isPattyExist == true)
                 {
                     if (Type == 1) //Toppings
                     {
-                        if (toppingNum == 1 && _readyPtBunScript.isTomatoExist == false)  //TOmato
+                        if (toppingNum == 1 && readyBun.isTomatoExist == false)  //TOmato
                         {
-                            _readyPtBunScript.isTomatoExist = true;
+                            readyBun.isTomatoExist = true;
                             // Topping visuals are child objects starting at index 3, so toppingNum
                             // 1 enables child 3 and toppingNum 2 enables child 4.
-                            _readyPtBunScript.transform.GetChild(2 + toppingNum).gameObject.SetActive(true);
-                            if (_readyPtBunScript.isCheeseExist)
+                            readyBun.transform.GetChild(2 + toppingNum).gameObject.SetActive(true);
+                            if (readyBun.isCheeseExist)
                             {
                                 // The recipe ID is derived from the topping combination: tomato
                                 // alone gives 5, cheese alone gives 6, and both give 7.
-                                _readyPtBunScript.recipID = 7;
+                                readyBun.recipID = 7;
                             }
                             else
                             {
-                                _readyPtBunScript.recipID = 5;
+                                readyBun.recipID = 5;
                             }
 
                             break;
                         }
-                        else if (toppingNum == 2 && _readyPtBunScript.isCheeseExist == false)     //Cheese
+                        else if (toppingNum == 2 && readyBun.isCheeseExist == false)     //Cheese
                         {
-                            _readyPtBunScript.isCheeseExist = true;
-                            _readyPtBunScript.transform.GetChild(2 + toppingNum).gameObject.SetActive(true);
-                            if (_readyPtBunScript.isTomatoExist)
+                            readyBun.isCheeseExist = true;
+                            readyBun.transform.GetChild(2 + toppingNum).gameObject.SetActive(true);
+                            if (readyBun.isTomatoExist)
                             {
-                                _readyPtBunScript.recipID = 7;
+                                readyBun.recipID = 7;
                             }
                             else
                             {
-                                _readyPtBunScript.recipID = 6;
+                                readyBun.recipID = 6;
                             }
                             break;
                         }
@@ -105,13 +105,13 @@ public class BunManagerScript : MonoBehaviour
                     }
                     else if (Type == 2)             //Ketchup
                     {
-                        if (_readyPtBunScript.isKetchupExist == false)
+                        if (readyBun.isKetchupExist == false)
                         {
-                            _readyPtBunScript.isKetchupExist = true;
-                            _readyPtBunScript.transform.GetChild(2 + toppingNum).gameObject.SetActive(true);
+                            readyBun.isKetchupExist = true;
+                            readyBun.transform.GetChild(2 + toppingNum).gameObject.SetActive(true);
                             // Ketchup sets the recipe to 4 whatever toppings are already there,
                             // replacing an earlier 5, 6 or 7.
-                            _readyPtBunScript.recipID = 4;
+                            readyBun.recipID = 4;
                             break;
                         }
 

@@ -26,24 +26,24 @@ public class PastaManagerScript : MonoBehaviour
     /// position.
     /// </summary>
     public void pastaInstantiate() {
-        GameObject Item = Instantiate(PastaPrefab);
-        Item.transform.SetParent(transform, false);
+        GameObject pastaObj = Instantiate(PastaPrefab);
+        pastaObj.transform.SetParent(transform, false);
 
-        ReadyPastaScript script = Item.GetComponent<ReadyPastaScript>();
-        script.SetItems(this);
-        AllReadyBunItems.Add(script);
+        ReadyPastaScript pasta = pastaObj.GetComponent<ReadyPastaScript>();
+        pasta.SetItems(this);
+        AllReadyBunItems.Add(pasta);
 
         for (int i = 0; i < 3; i++)
         {
             if (!PastaSlotBool[i])
             {
                 PastaSlotBool[i] = true;
-                Item.transform.localPosition = points[i];
-                script.Index_Num = i;
+                pastaObj.transform.localPosition = points[i];
+                pasta.Index_Num = i;
                 // Scale shrinks with how many pastas already exist: 1, then 0.9, then 0.8. It
                 // depends on the count, not on the slot index.
-                Item.transform.localScale = Vector3.one * (1 - 0.1f * pastaCount);
-                StartCoroutine(bubbleAnim(Item.gameObject));
+                pastaObj.transform.localScale = Vector3.one * (1 - 0.1f * pastaCount);
+                StartCoroutine(bubbleAnim(pastaObj.gameObject));
                 pastaCount++;
                 break;
             }
@@ -60,47 +60,47 @@ public class PastaManagerScript : MonoBehaviour
         {
             for (int i = 0; i < AllReadyBunItems.Count; i++)
             {
-                ReadyPastaScript script = AllReadyBunItems[i];
-                if (script.isSauceExist)
+                ReadyPastaScript pasta = AllReadyBunItems[i];
+                if (pasta.isSauceExist)
                 {
                     if (Type == 1 /*Tomato*/)
                     {
-                        if (!script.isTomatoExist)
+                        if (!pasta.isTomatoExist)
                         {
-                            script.isTomatoExist = true;
-                            script.GetComponent<SpriteRenderer>().sprite = pastaWithTomatoSprites;
+                            pasta.isTomatoExist = true;
+                            pasta.GetComponent<SpriteRenderer>().sprite = pastaWithTomatoSprites;
                             // Recipe IDs: 4 for tomato, 5 for cheese, 6 for olive and 7 for cheese
                             // with olive. Adding the second of cheese or olive always ends at 7,
                             // whichever came first.
-                            script.recipID = 4;
+                            pasta.recipID = 4;
                             break;
                         }
                     }
                     else if (Type == 2 /*Cheese*/)
                     {
                         if (toppingNum == 1) {
-                            if (!script.isCheeseExist) {
-                                script.isCheeseExist = true;
+                            if (!pasta.isCheeseExist) {
+                                pasta.isCheeseExist = true;
 
-                                if (script.isOliveExist) {
-                                    script.recipID = 7;
-                                    script.GetComponent<SpriteRenderer>().sprite = pastaWithCheeseAndOliveSprites;
+                                if (pasta.isOliveExist) {
+                                    pasta.recipID = 7;
+                                    pasta.GetComponent<SpriteRenderer>().sprite = pastaWithCheeseAndOliveSprites;
                                 } else {
-                                    script.recipID = 5;
-                                    script.GetComponent<SpriteRenderer>().sprite = pastaWithCheeseSprites;
+                                    pasta.recipID = 5;
+                                    pasta.GetComponent<SpriteRenderer>().sprite = pastaWithCheeseSprites;
                                 }
 
                                 break;
                             }
                         } else if (toppingNum == 2) {
-                            if (!script.isOliveExist) {
-                                script.isOliveExist = true;
-                                if (script.isCheeseExist) {
-                                    script.recipID = 7;
-                                    script.GetComponent<SpriteRenderer>().sprite = pastaWithCheeseAndOliveSprites;
+                            if (!pasta.isOliveExist) {
+                                pasta.isOliveExist = true;
+                                if (pasta.isCheeseExist) {
+                                    pasta.recipID = 7;
+                                    pasta.GetComponent<SpriteRenderer>().sprite = pastaWithCheeseAndOliveSprites;
                                 } else {
-                                    script.recipID = 6;
-                                    script.GetComponent<SpriteRenderer>().sprite = pastaWithOliveSprites;
+                                    pasta.recipID = 6;
+                                    pasta.GetComponent<SpriteRenderer>().sprite = pastaWithOliveSprites;
                                 }
                                 break;
                             }

@@ -25,17 +25,17 @@ public class PattyManagerScript : MonoBehaviour {
 
 		// If all three slots are taken, the new piece stays at the prefab position without a slot
 		// and the count does not rise.
-		GameObject items = Instantiate (pattyPref);
-		items.transform.SetParent (transform, false);
+		GameObject pattyObj = Instantiate (pattyPref);
+		pattyObj.transform.SetParent (transform, false);
 
-		PattyCookedScript _cookingItems = items.GetComponent<PattyCookedScript> ();
+		PattyCookedScript patty = pattyObj.GetComponent<PattyCookedScript> ();
 
 		for (int i = 0; i < 3; i++) {
 			if (pattySlotBool [i] == false) {
 				pattySlotBool [i] = true;
-				items.transform.localPosition = points [i];
-				_cookingItems.PositionNum = i;
-				_cookingItems.arrayIndex = i;
+				pattyObj.transform.localPosition = points [i];
+				patty.PositionNum = i;
+				patty.arrayIndex = i;
 				pattyCount++;
 				break;
 			}

@@ -21,9 +21,9 @@ public class SauceManagerScript : MonoBehaviour
 
     public void sauceInstantiate()
     {
-        GameObject objTopping = Instantiate(saucePrefab);
-        objTopping.transform.SetParent(transform, false);
-        SauceCooked toppingCooked = objTopping.GetComponent<SauceCooked>();
+        GameObject sauceObj = Instantiate(saucePrefab);
+        sauceObj.transform.SetParent(transform, false);
+        SauceCooked sauce = sauceObj.GetComponent<SauceCooked>();
         // Takes the lowest free slot, so a sauce freed from slot 1 is refilled before slot 2. With
         // all three taken, the spawned object keeps no slot position.
         for (int i = 0; i < 3; i++)
@@ -31,10 +31,10 @@ public class SauceManagerScript : MonoBehaviour
             if (!sauceSlotBool[i])
             {
                 sauceSlotBool[i] = true;
-                objTopping.transform.localPosition = points[i];
-                toppingCooked.PositionNum = i;
+                sauceObj.transform.localPosition = points[i];
+                sauce.PositionNum = i;
 
-                toppingCooked.arrayIndex = i;
+                sauce.arrayIndex = i;
                 sauceCount++;
                 break;
             }

@@ -23,18 +23,18 @@ public class SausageManagerScript : MonoBehaviour {
 	public void sausgeInstantiate(){
 
 
-		GameObject items = Instantiate (sausagePref);
-		items.transform.SetParent (transform, false);
+		GameObject sausageObj = Instantiate (sausagePref);
+		sausageObj.transform.SetParent (transform, false);
 
-		SausageCookedScript _cookingItems = items.GetComponent<SausageCookedScript> ();
+		SausageCookedScript sausage = sausageObj.GetComponent<SausageCookedScript> ();
 
 		// When all three slots are full the piece gets no slot and the count is unchanged.
 		for (int i = 0; i < 3; i++) {
 			if (sausageSlotBool [i] == false) {
 				sausageSlotBool [i] = true;
-				items.transform.localPosition = points [i];
-				_cookingItems.PositionNum = i;
-				_cookingItems.arrayIndex = i;
+				sausageObj.transform.localPosition = points [i];
+				sausage.PositionNum = i;
+				sausage.arrayIndex = i;
 				sausageCount++;
 				break;
 			}
