@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 8, the burger kitchen, and the rules it rests on.
+// The burger kitchen, and the rules it rests on.
 public class BurgerTests : GameTest
 {
     static GameManagerScript Open(int level, params (string key, int value)[] saved)

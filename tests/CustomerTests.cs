@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 10: customers, and the rules of their orders, stars and likes.
+// Customers, and the rules of their orders, stars and likes.
 public class CustomerTests : LevelTest
 {
     [Fact]

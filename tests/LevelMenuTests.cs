@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 12: the in-level menus, through UIControllerScript's button handlers.
+// The in-level menus, through UIControllerScript's button handlers.
 public class LevelMenuTests : LevelTest
 {
     [Fact]

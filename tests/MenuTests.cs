@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 2 (main menu), 6 (settings), 14 (screen anchors), 15 (loading dots) and their rules.
+// The main menu, the settings buttons, the screen anchors, the loading dots and their rules.
 public class MenuTests : GameTest
 {
     // Viewport point of each MySetAnchor.MyAnchorPoint, in the enum's order.

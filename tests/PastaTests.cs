@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 9, the pasta kitchen (scene 5), and the rules it rests on.
+// The pasta kitchen (scene 5), and the rules it rests on.
 public class PastaTests : GameTest
 {
     static GameManagerScript Kitchen(int level, int seed = 7)
