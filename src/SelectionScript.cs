@@ -200,12 +200,12 @@ public class SelectionScript : MonoBehaviour
         while (true)
 		{
             helicopter.transform.localPosition = new Vector3(1044,676);
-			Hashtable tweentab3 = new Hashtable ();
-            tweentab3.Add("time", 8.0f);
-            tweentab3.Add("position", new Vector3(-1099, -712, 0));
-            tweentab3.Add("easeType", iTween.EaseType.linear);
-            tweentab3.Add("islocal", true);
-            iTween.MoveTo(helicopter.gameObject, tweentab3); 
+			Hashtable tweentab = new Hashtable ();
+            tweentab.Add("time", 8.0f);
+            tweentab.Add("position", new Vector3(-1099, -712, 0));
+            tweentab.Add("easeType", iTween.EaseType.linear);
+            tweentab.Add("islocal", true);
+            iTween.MoveTo(helicopter.gameObject, tweentab); 
             float randomtime = UnityEngine.Random.Range(10f,13f);
             yield return new WaitForSeconds(randomtime);
 		}
