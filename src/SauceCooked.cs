@@ -121,18 +121,13 @@ public class SauceCooked : MonoBehaviour {
         iTween.ScaleTo (FillingParent.gameObject, iTween.Hash ("time", 0.2f, "scale", Vector3.zero, "easeType", iTween.EaseType.easeInBounce, "ignoretimescale", true));
         // The burn proofer stops burning and hides child 0 on any level; without it the sauce
         // burns.
-        if (GameManagerScript.DontBurnFood[GameManagerScript.currentLevel - 1] != -1 || SelectionScript.burnProoferBool) {
-            if (!SelectionScript.burnProoferBool) {
-                burningCoroutine = BurningTimer ();
-                StartCoroutine (burningCoroutine);
-            }
-            else
-            {
-                transform.GetChild(0).gameObject.SetActive(false);
-            }
-        } else {
+        if (!SelectionScript.burnProoferBool) {
             burningCoroutine = BurningTimer ();
             StartCoroutine (burningCoroutine);
+        }
+        else
+        {
+            transform.GetChild(0).gameObject.SetActive(false);
         }
         StopCoroutine (cookingCoroutine);
     }
