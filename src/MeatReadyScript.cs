@@ -71,25 +71,23 @@ public class MeatReadyScript : MonoBehaviour {
 
 	#region UserInput
 	void OnMouseDown () {
+		// isMatch guards against a second tap during the 0.4 s destroy delay, which would free the
+		// slot twice.
 		if (!_gameManager.IsPointerOverUIObject () && !isMatch) {
 			if (PlayerPrefs.GetInt ("TutorialDone") == 0) {
 				// The tutorial only allows serving at step 5.
 				if (_tutorialScript.tutorialCount == 5) {
 					_tutorialScript.ParentDisable ();
 					if (_customerManager.OrderMatching (recipe_item, gameObject)) {
-						// isMatch guards against a second tap during the 0.4 s destroy delay,
-						// which would free the slot twice.
-						if (isMatch == false) {
-							isMatch = true;
-							_meatManager.readyMeatSlotBool [Index_Num] = false;
-							_meatManager.readyMeatCount -= 1;
-							_meatManager.AllReadyItems.Remove (this);
-							Destroy (gameObject, 0.4f);
-						}
+						isMatch = true;
+						_meatManager.readyMeatSlotBool [Index_Num] = false;
+						_meatManager.readyMeatCount -= 1;
+						_meatManager.AllReadyItems.Remove (this);
+						Destroy (gameObject, 0.4f);
 					}
 				}
 			} else {
-				if (_customerManager.OrderMatching (recipe_item, gameObject) && isMatch == false) {
+				if (_customerManager.OrderMatching (recipe_item, gameObject)) {
 					isMatch = true;
 					_meatManager.readyMeatSlotBool [Index_Num] = false;
 					_meatManager.readyMeatCount -= 1;

@@ -97,7 +97,7 @@ public class ReadyBunScript : MonoBehaviour {
 		if (!_gameManager.IsPointerOverUIObject() && !isMatch) {
 
 			/// it checks order matching and remove from the readybunmanager list
-			if (_customerManager.OrderMatching (recipID, this.gameObject) && !isMatch) {
+			if (_customerManager.OrderMatching (recipID, this.gameObject)) {
 				isMatch = true;
 				_bunManager.BunSlotBool [Index_Num] = false;
 				_bunManager.bunCount -= 1;

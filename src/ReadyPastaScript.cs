@@ -73,7 +73,7 @@ public class ReadyPastaScript : MonoBehaviour
         // only one order and frees its slot once.
         if (!_gameManager.IsPointerOverUIObject() && !isMatch)
         {
-            if (_customerManager.OrderMatching(recipID,gameObject) && !isMatch)
+            if (_customerManager.OrderMatching(recipID,gameObject))
             {
                 isMatch = true;
                 _pastaManager.PastaSlotBool[Index_Num] = false;
