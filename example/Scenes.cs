@@ -362,7 +362,7 @@ public static class Scenes
             stove.meatPrefab = meatPrefabs;
             stove.readyMeatPrefab = readyPrefabs;
             stove.totalSlots = 3;
-            stove.points = new[] { new Vector3(-1, 0), new Vector3(0, 0), new Vector3(1, 0) };
+            stove.points = Slots();
             stove.readyItemsPoints = new[] { new Vector3(-1, 1.5f), new Vector3(0, 1.5f), new Vector3(1, 1.5f) };
             stove.meatSlotBool = new bool[3];
             stove.readyMeatSlotBool = new bool[3];
@@ -414,7 +414,7 @@ public static class Scenes
             glass.juiceAnim = Make<SpriteRenderer>("juiceAnim", glass.transform, false).gameObject;
             glass.timerParent = Make("timer", glass.transform, false);
             glass.fill_Image = Make<Image>("fill", glass.timerParent.transform);
-            glass.JuiceFull = new[] { new Sprite { name = "JuiceFull1" }, new Sprite { name = "JuiceFull2" }, new Sprite { name = "JuiceFull3" } };
+            glass.JuiceFull = Art("JuiceFull", 3);
             Fill(glass);
             if (j == 0) gm.Juice1 = glass.gameObject; else Set(unlock, juiceNames[j], glass.gameObject);
         }
@@ -436,6 +436,9 @@ public static class Scenes
 
         UpgradeArt(unlock);
     }
+
+    // Three slot points in a row, one unit apart, for a grill or a pasta line.
+    static Vector3[] Slots() { return new[] { new Vector3(-1, 0), new Vector3(0, 0), new Vector3(1, 0) }; }
 
     // Blank placeholder art: count sprites named name0, name1, ...
     static Sprite[] Art(string name, int count)
@@ -862,7 +865,6 @@ public static class Scenes
         UpgradeArt(unlock);
         Fill(unlock);
 
-        Vector3[] Slots() { return new[] { new Vector3(-1, 0), new Vector3(0, 0), new Vector3(1, 0) }; }
         GameObject[] Children(Transform parent, string name, int count, bool active, int first)
         {
             GameObject[] list = new GameObject[count];
